@@ -147,7 +147,7 @@ public class GameTests
     {
         Teleport(0, -10);
         Game.Do("drag 20 -20");
-        while (All<animationcontrol>().Length == 0) Game.Do("wait 0.02");
+        for (int frame = 0; frame < 50 && All<animationcontrol>().Length == 0; frame++) Game.Do("wait 0.02");
         Transform print = All<animationcontrol>()[0].transform;
         Assert.Equal(Player.footsteps.GetComponent<footstep>().leftfoot.transform.position, print.position);
         Assert.Equal(-45f, print.eulerAngles.z, 0.01f);
