@@ -140,7 +140,10 @@ public static class Game
         player.heart = p.AddComponent<AudioSource>();
         player.manager = manager;
         p.AddComponent<Animator>();
-        p.AddComponent<SpriteRenderer>();
+        MeshSpriteSorting sorting = p.AddComponent<MeshSpriteSorting>();
+        sorting.targetRenderer = p.AddComponent<SpriteRenderer>();
+        sorting.sortingLayer = 1;
+        sorting.sortingOrder = 5;
         p.AddComponent<perspective>();
         Circle(p, 0.3f, false);
 

@@ -12,4 +12,9 @@ public class MeshSpriteSorting : MonoBehaviour {
     [Tooltip("Sprite sorting order.")]
     public int sortingOrder = -1000000000;
 
+    void Start()
+    {
+        targetRenderer.sortingLayerID = sortingLayer;
+        targetRenderer.sortingOrder = sortingOrder;
+    }
 }

@@ -157,6 +157,13 @@ public class GameTests
     }
 
     [Fact]
+    public void MeshSpriteSortingSortsItsTargetOnStart()
+    {
+        SpriteRenderer sprite = Player.GetComponent<SpriteRenderer>();
+        Assert.Equal((1, 5), (sprite.sortingLayerID, sprite.sortingOrder));
+    }
+
+    [Fact]
     public void TheRavenFliesFromThePlayer()
     {
         Teleport(0, 4.5f);

@@ -324,7 +324,11 @@ public class CircleCollider2D : Collider2D { public float radius = 0.5f; }
 
 public class Collision2D { public GameObject gameObject { get; internal set; } }
 
-public class Renderer : Component { public bool enabled = true; }
+public class Renderer : Component
+{
+    public bool enabled = true;
+    public int sortingLayerID, sortingOrder;
+}
 
 public class SpriteRenderer : Renderer { }
 
