@@ -279,13 +279,15 @@ public static class Application
 {
     public static int loadedLevel { get; private set; }
 
-    // Destroys every object, drops the pending Invokes and runs the builder registered for the level.
+    // Destroys every object, drops the pending Invokes and runs the builder registered for the level;
+    // the new scene's behaviours get OnEnable as it loads, Start on the next frame.
     public static void LoadLevel(int index)
     {
         foreach (GameObject o in Engine.objects.ToArray()) o.Destroy();
         Engine.invokes.Clear();
         loadedLevel = index;
         Engine.scenes[index]();
+        Engine.Enable();
     }
 }
 
