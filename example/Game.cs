@@ -178,13 +178,14 @@ public static class Game
         items.items = new GameObject[10];
         for (int i = 0; i < 10; i++)
         {
-            GameObject o = items.items[i] = Make("item" + i, -9 + 2 * i, -6, manager);
+            float x = -9 + 2 * i;
+            GameObject o = items.items[i] = Make("item" + i, x, -6, manager);
             item it = o.AddComponent<item>();
             it.index = i;
             it.dialog = dialog;
-            it.sounddetector = Make("detector", -9 + 2 * i, -6, o);
+            it.sounddetector = Make("detector", x, -6, o);
             it.sounddetector.AddComponent<AudioSource>().volume = 0;
-            it.sound_find = Make("found", -9 + 2 * i, -6, o);
+            it.sound_find = Make("found", x, -6, o);
             it.sound_find.SetActive(false);
             it.sound_find.AddComponent<AudioSource>();
             it.objectmanager = manager;
@@ -231,9 +232,9 @@ public static class Game
         show.joy = joy;
     }
 
-    static GameObject Make(string name, float x, float y, GameObject parent = null)
+    static GameObject Make(string name, float x, float y, GameObject parent = null, params Type[] components)
     {
-        var o = new GameObject(name);
+        var o = new GameObject(name, components);
         o.transform.SetParent(parent?.transform);
         o.transform.position = new Vector3(x, y, 0);
         return o;
@@ -241,9 +242,7 @@ public static class Game
 
     public static GameObject Ui(string name, float x, float y, float width, float height, GameObject parent = null)
     {
-        var o = new GameObject(name, typeof(RectTransform));
-        o.transform.SetParent(parent?.transform);
-        o.transform.position = new Vector3(x, y, 0);
+        GameObject o = Make(name, x, y, parent, typeof(RectTransform));
         ((RectTransform)o.transform).sizeDelta = new Vector2(width, height);
         return o;
     }
