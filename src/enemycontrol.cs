@@ -46,8 +46,7 @@ public class enemycontrol : MonoBehaviour {
             {
                 if (transform.position != pos)
                 {
-                    Vector3 move = (pos - transform.position).normalized;
-                    transform.position += move * speed * Time.deltaTime;
+                    transform.position = Vector3.MoveTowards(transform.position, pos, speed * Time.deltaTime);
                 }
             }
 

@@ -44,9 +44,8 @@ public class objectmanager : MonoBehaviour {
 
     int generateRandom()
     {
-        // Float Range is max-inclusive, so 9f can come back and cast to 9, an index that nextItem
-        // shows separately.
-        return (int)Random.Range(0f, 9f);
+        // Int Range is max-exclusive, so 9, which nextItem shows separately, never comes back.
+        return Random.Range(0, 9);
     }
 
     bool norepeat(int index)

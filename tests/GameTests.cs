@@ -102,7 +102,7 @@ public class GameTests
         Assert.Equal(Player.transform, enemy.target);
         Assert.True(enemy.notice.GetComponent<AudioSource>().isPlaying);
         Assert.Equal(new Vector3(8, 0, 0), enemy.transform.position);
-        Assert.Equal(-8f, other.transform.position.x, 0.05f);
+        Assert.Equal(new Vector3(-8, 0, 0), other.transform.position);
         Game.Do("wait 4");
         Assert.True(enemy.scream.isPlaying);
         Assert.NotNull(GameObject.Find("endingmask"));

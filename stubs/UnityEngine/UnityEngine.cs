@@ -223,6 +223,12 @@ public struct Vector3
     public override int GetHashCode() => (x, y, z).GetHashCode();
     public override string ToString() => FormattableString.Invariant($"({x:F2}, {y:F2}, {z:F2})");
 
+    public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
+    {
+        Vector3 to = target - current;
+        return to.magnitude <= maxDistanceDelta ? target : current + to / to.magnitude * maxDistanceDelta;
+    }
+
     // A critically damped spring towards target that settles in about smoothTime seconds.
     public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime)
     {
@@ -252,6 +258,7 @@ public static class Random
     static readonly System.Random source = new System.Random();
 
     public static float Range(float min, float max) => min + (float)source.NextDouble() * (max - min);
+    public static int Range(int min, int max) => source.Next(min, max);
 }
 
 public static class Debug
