@@ -257,7 +257,6 @@ public static class Random
 {
     static readonly System.Random source = new System.Random();
 
-    public static float Range(float min, float max) => min + (float)source.NextDouble() * (max - min);
     public static int Range(int min, int max) => source.Next(min, max);
 }
 
