@@ -30,7 +30,7 @@ public class footstep : MonoBehaviour {
   
             // The copy spawns at the foot's current position, turned by the angle from the last
             // Update.
-            GameObject footclone = (GameObject)Instantiate(leftfoot);
+            GameObject footclone = Instantiate(leftfoot);
             footclone.transform.position = leftfoot.transform.position;
      
             footclone.transform.Rotate(new Vector3(0, 0, angle));
@@ -41,7 +41,7 @@ public class footstep : MonoBehaviour {
     void rightstep()
     {
 
-        GameObject footclone = (GameObject)Instantiate(rightfoot);
+        GameObject footclone = Instantiate(rightfoot);
         footclone.transform.position = rightfoot.transform.position;
 
         footclone.transform.Rotate(new Vector3(0, 0, angle));
