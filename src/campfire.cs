@@ -7,17 +7,17 @@ public class campfire : MonoBehaviour {
     public GameObject enemymanager;
     private GameObject lighting;
     private float radius;
-    private float ratio;
-    private float ratio_2;
+    private float radiusshrink;
+    private float angleshrink;
 
     void Start()
     {
         lighting = transform.GetChild(0).gameObject;
         // Per-second shrink rates that bring light and collider to zero as lifetime runs out; for
         // example, a radius of 4 over 200 s shrinks by 0.02 each second.
-        ratio_2 = lighting.GetComponent<Light>().spotAngle / lifetime;
+        angleshrink = lighting.GetComponent<Light>().spotAngle / lifetime;
        
-        ratio = GetComponent<CircleCollider2D>().radius / lifetime;
+        radiusshrink = GetComponent<CircleCollider2D>().radius / lifetime;
     }
 
 
@@ -47,8 +47,8 @@ public class campfire : MonoBehaviour {
 
 
         GetComponent<Animator>().SetFloat("lifetime", lifetime);
-        GetComponent<CircleCollider2D>().radius -= ratio * Time.deltaTime;
-        lighting.GetComponent<Light>().spotAngle -= ratio_2 * Time.deltaTime;
+        GetComponent<CircleCollider2D>().radius -= radiusshrink * Time.deltaTime;
+        lighting.GetComponent<Light>().spotAngle -= angleshrink * Time.deltaTime;
         if (lifetime < 0)
         {
             Destroy(gameObject);
