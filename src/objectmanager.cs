@@ -67,7 +67,7 @@ public class objectmanager : MonoBehaviour {
     {
         // After the three random items, index 9 is shown on every later call; count stops
         // advancing at 3.
-        if (count == 3)
+        if (count == itemIndex.Length)
         {
             items[9].SetActive(true);
         }
