@@ -11,14 +11,14 @@ namespace CnControls
         {
             base.OnDrag(eventData);
 
-            float h = HorizintalAxis.Value;
+            float h = HorizontalAxis.Value;
             float v = VerticalAxis.Value;
             float hSign = Mathf.Sign(h);
             float vSign = Mathf.Sign(v);
 
             // The curve acts on the magnitude and the sign is put back, so both directions respond
             // the same; the default linear curve leaves 0.5 as 0.5 and -0.5 as -0.5.
-            HorizintalAxis.Value = hSign * SensitivityCurve.Evaluate(hSign * h);
+            HorizontalAxis.Value = hSign * SensitivityCurve.Evaluate(hSign * h);
             VerticalAxis.Value = vSign * SensitivityCurve.Evaluate(vSign * v);
         }
     }

@@ -14,20 +14,20 @@ namespace CnControls
         public string VerticalAxisName = "Vertical";
         public ControlMovementDirection JoystickMoveAxis = ControlMovementDirection.Both;
 
-        protected VirtualAxis HorizintalAxis;
+        protected VirtualAxis HorizontalAxis;
         protected VirtualAxis VerticalAxis;
 
         protected virtual void OnEnable()
         {
-            HorizintalAxis = HorizintalAxis ?? new VirtualAxis(HorizontalAxisName);
+            HorizontalAxis = HorizontalAxis ?? new VirtualAxis(HorizontalAxisName);
             VerticalAxis = VerticalAxis ?? new VirtualAxis(VerticalAxisName);
-            CnInputManager.RegisterVirtualAxis(HorizintalAxis);
+            CnInputManager.RegisterVirtualAxis(HorizontalAxis);
             CnInputManager.RegisterVirtualAxis(VerticalAxis);
         }
 
         protected virtual void OnDisable()
         {
-            CnInputManager.UnregisterVirtualAxis(HorizintalAxis);
+            CnInputManager.UnregisterVirtualAxis(HorizontalAxis);
             CnInputManager.UnregisterVirtualAxis(VerticalAxis);
         }
 
@@ -46,13 +46,13 @@ namespace CnControls
             if ((JoystickMoveAxis & ControlMovementDirection.Vertical) == 0)
                 offset.y = 0f;
 
-            HorizintalAxis.Value = offset.x / MovementRange;
+            HorizontalAxis.Value = offset.x / MovementRange;
             VerticalAxis.Value = offset.y / MovementRange;
         }
 
         public virtual void OnPointerUp(PointerEventData eventData)
         {
-            HorizintalAxis.Value = 0f;
+            HorizontalAxis.Value = 0f;
             VerticalAxis.Value = 0f;
         }
     }
