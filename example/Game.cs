@@ -218,8 +218,9 @@ public static class Game
             Ui("panel" + i, 400, 240, 600, 200, dialog).SetActive(false);
         ending.SetActive(false);
         GameObject button = Ui("reload", 400, 200, 200, 60, ending);
-        button.AddComponent<reload>().reloadUI = Ui("reloadUI", 400, 200, 200, 60, button);
-        button.GetComponent<reload>().reloadUI.SetActive(false);
+        reload reloader = button.AddComponent<reload>();
+        reloader.reloadUI = Ui("reloadUI", 400, 200, 200, 60, button);
+        reloader.reloadUI.SetActive(false);
         mask.SetActive(false);
         mask.AddComponent<endingmask>();
         mask.AddComponent<Animator>();
